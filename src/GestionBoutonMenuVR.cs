@@ -19,6 +19,9 @@ public class GestionBoutonMenuVR : MonoBehaviour {
 	
 	public void choixMenuEnVR()
 	{
+		myComm.setMenuVR(true);
+		
+		Application.LoadLevel(myComm.getGold() ? "Titre" : "GoldScreen");
 	}
 	
 	 /// <summary>
