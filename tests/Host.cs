@@ -171,3 +171,9 @@ static class Host
         Input.SetButton(button, false);
     }
 }
+
+// Every test fails when a script threw during its frames.
+public abstract class SceneTest : IDisposable
+{
+    public void Dispose() { Assert.Empty(Engine.errors); }
+}

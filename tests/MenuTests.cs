@@ -3,7 +3,7 @@ using UnityEngine.Networking;
 using UnityEngine.UI;
 using Xunit;
 
-public class MenuTests
+public class MenuTests : SceneTest
 {
     const string Store = "https://play.google.com/store/apps/details?id=com.BralaLix.BattleGunVRGold";
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Networking;
 using Xunit;
 
-public class StartTests
+public class StartTests : SceneTest
 {
     [Fact]
     public void SplashSetsDefaultsThenLoadsMenuChoixVRAfterFourSeconds()
@@ -43,6 +43,5 @@ public class StartTests
         Assert.True(player.GetComponent<ControlSuite>().getVising());
         Vector3 aim = player.GetComponentsInChildren<GestionViseur>()[0].transform.position;
         Assert.Equal(aim, GameObject.Find("JoueurCamera").transform.position);
-        Assert.Empty(Engine.errors);
     }
 }

@@ -16,7 +16,7 @@ namespace UnityEngine
     public static class Engine
     {
         // Game seconds that one frame lasts.
-        public static float frameTime = 0.1f;
+        public static double frameTime = 0.1;
         // Exceptions thrown by scripts: logged and kept, and the frame goes on, as in Unity.
         public static readonly List<Exception> errors = new List<Exception>();
 
@@ -26,10 +26,10 @@ namespace UnityEngine
         internal static List<KeyValuePair<Object, double>> pendingDestroy = new List<KeyValuePair<Object, double>>();
         internal static List<Routine> routines = new List<Routine>();
         internal static List<Repeat> repeats = new List<Repeat>();
-        const double Eps = 1e-6;
+        const double Eps = 1e-4;
 
         internal class Routine { public MonoBehaviour owner; public IEnumerator it; public double at; public int frame; }
-        internal class Repeat { public MonoBehaviour owner; public string method; public double next; public float rate; }
+        internal class Repeat { public MonoBehaviour owner; public string method; public double next; public double rate; }
 
         public static void Reset()
         {
@@ -60,7 +60,7 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            double end = now + seconds;
+            double end = now + Math.Round(seconds, 4);
             while ((frames == 0 ? now : now + frameTime) <= end + Eps) Frame();
         }
 
@@ -121,7 +121,7 @@ namespace UnityEngine
             catch (Exception e) { Report(e); more = false; }
             if (!more) { routines.Remove(r); return; }
             r.frame = frames + 1;
-            r.at = r.it.Current is WaitForSeconds w ? now + w.seconds : 0;
+            r.at = r.it.Current is WaitForSeconds w ? now + Math.Round(w.seconds, 4) : 0;
         }
 
         internal static void DestroyNow(Object o)

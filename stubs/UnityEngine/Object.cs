@@ -34,7 +34,7 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t)
         {
             if (Dead(obj)) return;
-            Engine.pendingDestroy.Add(new KeyValuePair<Object, double>(obj, Engine.now + t));
+            Engine.pendingDestroy.Add(new KeyValuePair<Object, double>(obj, Engine.now + Math.Round(t, 4)));
         }
 
         public static void DontDestroyOnLoad(Object target)
@@ -231,7 +231,7 @@ namespace UnityEngine
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
-            Engine.repeats.Add(new Engine.Repeat { owner = this, method = methodName, next = Engine.now + time, rate = repeatRate });
+            Engine.repeats.Add(new Engine.Repeat { owner = this, method = methodName, next = Engine.now + Math.Round(time, 4), rate = Math.Round(repeatRate, 4) });
         }
 
         internal override Component Copy()

@@ -9,7 +9,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get { return (float)Engine.now; } }
-        public static float deltaTime { get { return Engine.frameTime; } }
+        public static float deltaTime { get { return (float)Engine.frameTime; } }
         public static int frameCount { get { return Engine.frames; } }
     }
 
