@@ -168,8 +168,7 @@ public partial class GestionBoutonMultiOnline : MonoBehaviour
 		}
 		if(myComm.getMap() == 9)
 		{
-			// Map 9 loads the scene named Jeu08-garden.
-			manager.onlineScene = "Jeu08-garden";
+			manager.onlineScene = "Jeu09-garden";
 		}
 		if(myComm.getMap() == 10)
 		{
@@ -178,17 +177,16 @@ public partial class GestionBoutonMultiOnline : MonoBehaviour
 		
 		if(myComm.getMode()==1)
 		{
-			manager.matchName = myComm.getMap() + "COOP-" + SaisirNomServeur.text;
+			manager.matchName = (myComm.getMap()-1) + "COOP-" + SaisirNomServeur.text;
 		}
 		else
 		{
-			manager.matchName = myComm.getMap() + "VS-" + SaisirNomServeur.text;
+			manager.matchName = (myComm.getMap()-1) + "VS-" + SaisirNomServeur.text;
 		}
 		
-		// The match name starts with the map number as its first character, which the list reads
+		// The match name starts with the map number less one as a single digit, which the list reads
 		// back with Substring(0,1) and Substring(1) to pick the thumbnail and the displayed name.
-		// Map 10 therefore shows as map 1 to joiners. Size is 8 players, advertised publicly, no
-		// password.
+		// Size is 8 players, advertised publicly, no password.
 		manager.matchMaker.CreateMatch (manager.matchName, 8, true,"", "", "", 0, myComm.getDomaineReseau(), OnMatchCreate);
 	}
 	
@@ -222,7 +220,7 @@ public partial class GestionBoutonMultiOnline : MonoBehaviour
 		// i is an absolute index into manager.matches, not a slot on the current page.
 		MatchInfoSnapshot match = manager.matches[i];
 		manager.matchName = match.name;
-		// The first character is the map number, so it is cut from the name shown.
+		// The first character is the map digit, so it is cut from the name shown.
 		TxtFondWait.text = "Join " + match.name.Substring(1) + "\nPlease wait ...";
 		ImgFondWait.gameObject.SetActive(true);
 		myComm.setMatch(match);
@@ -343,9 +341,9 @@ public partial class GestionBoutonMultiOnline : MonoBehaviour
 			//affichage des valeurs dans les cases
 			NameMatch1.text = match1.name.Substring(1);
 			NbJoueurMatch1.text = match1.currentSize + "/" + match1.maxSize;
-			// The first character of the name is parsed as the map number, so 1 gives btMapX[0]; a
+			// The first character of the name is parsed as the map digit, so 0 gives btMapX[0]; a
 			// name not starting with a digit makes int.Parse throw.
-			MapMatch1.sprite = btMapX[int.Parse(match1.name.Substring(0,1))-1];
+			MapMatch1.sprite = btMapX[int.Parse(match1.name.Substring(0,1))];
 			
 			//des game Objects
 			MapMatch1.gameObject.SetActive(true);
@@ -357,7 +355,7 @@ public partial class GestionBoutonMultiOnline : MonoBehaviour
 			//affichage des valeurs dans les cases
 			NameMatch2.text = match2.name.Substring(1);
 			NbJoueurMatch2.text = match2.currentSize + "/" + match2.maxSize;
-			MapMatch2.sprite = btMapX[int.Parse(match2.name.Substring(0,1))-1];
+			MapMatch2.sprite = btMapX[int.Parse(match2.name.Substring(0,1))];
 			
 			//des game Objects
 			MapMatch2.gameObject.SetActive(true);
@@ -369,7 +367,7 @@ public partial class GestionBoutonMultiOnline : MonoBehaviour
 			//affichage des valeurs dans les cases
 			NameMatch3.text = match3.name.Substring(1);
 			NbJoueurMatch3.text = match3.currentSize + "/" + match3.maxSize;
-			MapMatch3.sprite = btMapX[int.Parse(match3.name.Substring(0,1))-1];
+			MapMatch3.sprite = btMapX[int.Parse(match3.name.Substring(0,1))];
 			
 			//des game Objects
 			MapMatch3.gameObject.SetActive(true);
@@ -381,7 +379,7 @@ public partial class GestionBoutonMultiOnline : MonoBehaviour
 			//affichage des valeurs dans les cases
 			NameMatch4.text = match4.name.Substring(1);
 			NbJoueurMatch4.text = match4.currentSize + "/" + match4.maxSize;
-			MapMatch4.sprite = btMapX[int.Parse(match4.name.Substring(0,1))-1];
+			MapMatch4.sprite = btMapX[int.Parse(match4.name.Substring(0,1))];
 			
 			//des game Objects
 			MapMatch4.gameObject.SetActive(true);
@@ -393,7 +391,7 @@ public partial class GestionBoutonMultiOnline : MonoBehaviour
 			//affichage des valeurs dans les cases
 			NameMatch5.text = match5.name.Substring(1);
 			NbJoueurMatch5.text = match5.currentSize + "/" + match5.maxSize;
-			MapMatch5.sprite = btMapX[int.Parse(match5.name.Substring(0,1))-1];
+			MapMatch5.sprite = btMapX[int.Parse(match5.name.Substring(0,1))];
 			
 			//des game Objects
 			MapMatch5.gameObject.SetActive(true);
