@@ -16,7 +16,7 @@ namespace UnityEngine
     public static class Engine
     {
         // Game seconds that one frame lasts.
-        public static double frameTime = 0.1;
+        internal const double frameTime = 0.1;
         // Exceptions thrown by scripts: logged and kept, and the frame goes on, as in Unity.
         public static readonly List<Exception> errors = new List<Exception>();
 

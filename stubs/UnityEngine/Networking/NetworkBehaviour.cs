@@ -15,7 +15,6 @@ namespace UnityEngine.Networking
     {
         internal bool localPlayer;
         public bool isClient { get { return NetworkClient.active; } }
-        public bool isServer { get { return NetworkServer.active; } }
         public bool isLocalPlayer { get { return localPlayer; } }
     }
 

@@ -18,9 +18,8 @@ namespace UnityEngine.Networking
         public string networkAddress = "localhost";
         public string matchName = "default";
         public NetworkMatch matchMaker;
-        public MatchInfo matchInfo;
         public List<MatchInfoSnapshot> matches;
-        public bool isNetworkActive;
+        MatchInfo matchInfo;
 
         internal override void OnAttach() { DontDestroyOnLoad(gameObject); }
 
@@ -28,7 +27,6 @@ namespace UnityEngine.Networking
         {
             NetworkServer.active = true;
             NetworkClient.active = true;
-            isNetworkActive = true;
             if (!string.IsNullOrEmpty(onlineScene) && onlineScene != Application.loadedLevelName) Application.LoadLevel(onlineScene);
             foreach (var b in Engine.SceneObjects().SelectMany(g => g.GetComponents<NetworkBehaviour>()).ToList()) b.OnStartServer();
             if (playerPrefab != null)
@@ -43,7 +41,6 @@ namespace UnityEngine.Networking
         public NetworkClient StartClient()
         {
             NetworkClient.active = true;
-            isNetworkActive = true;
             Debug.Log("Client connecting to " + networkAddress);
             return new NetworkClient();
         }
@@ -53,14 +50,19 @@ namespace UnityEngine.Networking
             if (!NetworkServer.active && !NetworkClient.active) return;
             if (NetworkServer.active && matchInfo != null) NetworkMatch.Remove(matchInfo.networkId);
             NetworkServer.active = false;
-            StopClient();
+            NetworkClient.active = false;
+            LoadOffline();
         }
 
         public void StopClient()
         {
-            if (!NetworkClient.active && !isNetworkActive) return;
+            if (!NetworkClient.active) return;
             NetworkClient.active = false;
-            isNetworkActive = NetworkServer.active;
+            LoadOffline();
+        }
+
+        void LoadOffline()
+        {
             if (!string.IsNullOrEmpty(offlineScene) && offlineScene != Application.loadedLevelName) Application.LoadLevel(offlineScene);
         }
 

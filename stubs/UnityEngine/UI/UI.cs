@@ -42,7 +42,6 @@ namespace UnityEngine.UI
         public Image image
         {
             get { return targetImage ?? (targetImage = GetComponent<Image>() ?? gameObject.AddComponent<Image>()); }
-            set { targetImage = value; }
         }
     }
 }

@@ -16,7 +16,6 @@ namespace UnityEngine.Networking.Match
     public class MatchInfo
     {
         public NetworkID networkId;
-        public string address = "127.0.0.1";
     }
 
     public class MatchInfoSnapshot
