@@ -163,6 +163,19 @@ static class Host
         return GameObject.FindGameObjectsWithTag("Player").Single(p => p.GetComponent<NetworkIdentity>().isLocalPlayer);
     }
 
+    // Hits the target with fresh bullets of the given colour, as the physics contact would, then runs a frame.
+    public static void Hit(GameObject target, int couleur, int times = 1)
+    {
+        GameObject prefab = LocalPlayer().GetComponent<ControlSuite>().bulletPrefab;
+        for (int i = 0; i < times; i++)
+        {
+            GameObject bullet = UnityEngine.Object.Instantiate(prefab);
+            bullet.GetComponent<MouvementBullet>().setCouleur(couleur);
+            bullet.SendMessage("OnCollisionEnter", new Collision(target));
+        }
+        Engine.Frame();
+    }
+
     // Runs a short press of a button: pressed for one frame, then released.
     public static void Press(string button)
     {

@@ -63,16 +63,9 @@ public class MultiTests : SceneTest
         Assert.True(GameObject.Find("logos") != null);
         Assert.Equal("VERSUS\n \n 0      0\n \n 0      0\n \n", Text("Panneau"));
         GameObject me = Host.LocalPlayer();
-        GameObject prefab = me.GetComponent<ControlSuite>().bulletPrefab;
         for (int kill = 1; kill <= 20; kill++)
         {
-            for (int i = 0; i < 5; i++)
-            {
-                GameObject bullet = Object.Instantiate(prefab);
-                bullet.GetComponent<MouvementBullet>().setCouleur(2);
-                bullet.SendMessage("OnCollisionEnter", new Collision(me));
-            }
-            Engine.Frame();
+            Host.Hit(me, 2, 5);
             if (kill == 1)
             {
                 Assert.Equal("<color=blue>blue</color> kill <color=red>red</color>", Text("InfoBulle"));

@@ -21,19 +21,6 @@ public class PartieTests : SceneTest
         return menu;
     }
 
-    // Hits the target with a fresh bullet of the given colour, as the physics contact would.
-    static void Hit(GameObject target, int couleur, int times = 1)
-    {
-        GameObject prefab = Host.LocalPlayer().GetComponent<ControlSuite>().bulletPrefab;
-        for (int i = 0; i < times; i++)
-        {
-            GameObject bullet = Object.Instantiate(prefab);
-            bullet.GetComponent<MouvementBullet>().setCouleur(couleur);
-            bullet.SendMessage("OnCollisionEnter", new Collision(target));
-        }
-        Engine.Frame();
-    }
-
     [Fact]
     public void SoloStartContinueAndRestartHostTheMapScene()
     {
@@ -120,10 +107,10 @@ public class PartieTests : SceneTest
         GameObject other = Object.Instantiate(net.playerPrefab);
         Engine.Frame();
         Assert.False(other.GetComponent<FirstPersonController>().enabled);
-        Hit(Host.LocalPlayer(), 0, 5);
+        Host.Hit(Host.LocalPlayer(), 0, 5);
         Engine.Run(6);
         Assert.Equal("Jeu01-entrainement", Application.loadedLevelName);
-        Hit(other, 0, 5);
+        Host.Hit(other, 0, 5);
         Engine.Run(5);
         Assert.Equal(("FinPartieVR", 4), (Application.loadedLevelName, comm.getScoreRouge()));
     }
@@ -164,11 +151,11 @@ public class PartieTests : SceneTest
         Solo(comm, 1).StartSingle();
         Engine.Run(10.1f);
         GameObject enemy = Enemies()[0];
-        Hit(enemy, 0);
+        Host.Hit(enemy, 0);
         Assert.Equal(50f, enemy.GetComponent<EnemyHealh>().currentHealth);
-        Hit(enemy, 2, 4);
+        Host.Hit(enemy, 2, 4);
         Assert.Equal(10f, enemy.GetComponent<EnemyHealh>().currentHealth);
-        Hit(enemy, 2);
+        Host.Hit(enemy, 2);
         Assert.True(enemy == null);
         GameObject boum = GameObject.Find("Boum(Clone)");
         Assert.Equal(new Vector3(3, 3, 3), boum.transform.localScale);
@@ -177,20 +164,20 @@ public class PartieTests : SceneTest
 
         GameObject player = Host.LocalPlayer();
         Health health = player.GetComponent<Health>();
-        Hit(player, 2);
+        Host.Hit(player, 2);
         Assert.Equal(100f, health.currentHealth);
-        Hit(player, 0);
+        Host.Hit(player, 0);
         Assert.Equal(80f, health.currentHealth);
         Assert.Equal(0.16f, health.laBarreVie.transform.localScale.z, 4);
         comm.setMode(2);
-        Hit(player, 1);
+        Host.Hit(player, 1);
         Assert.Equal(80f, health.currentHealth);
-        Hit(player, 3);
+        Host.Hit(player, 3);
         Assert.Equal(60f, health.currentHealth);
 
         comm.setMode(1);
         player.GetComponent<ControlSuite>().setNumArme(3);
-        Hit(player, 0, 3);
+        Host.Hit(player, 0, 3);
         Assert.Equal((0f, new Vector3(0, 100, 0)), (health.currentHealth, player.transform.position));
         Assert.NotNull(GameObject.Find("Boum(Clone)"));
         Host.Press("Fire2");
@@ -231,7 +218,7 @@ public class PartieTests : SceneTest
         Solo(comm, 1).StartSingle();
         comm.setWave(2);
         Engine.Frame();
-        Hit(Host.LocalPlayer(), 0, 5);
+        Host.Hit(Host.LocalPlayer(), 0, 5);
         Engine.Run(4.8f);
         Assert.Equal("Jeu01-entrainement", Application.loadedLevelName);
         Engine.Run(0.2f);
@@ -249,7 +236,7 @@ public class PartieTests : SceneTest
         Assert.Equal("Jeu01-entrainement", Application.loadedLevelName);
         Engine.Frame();
         Assert.Equal("Wave 3\nNext wave in 10 s", Text("Panneau"));
-        Hit(Host.LocalPlayer(), 0, 5);
+        Host.Hit(Host.LocalPlayer(), 0, 5);
         Engine.Run(5);
         comm.setReseau(2);
         Engine.Frame();
