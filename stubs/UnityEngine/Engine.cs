@@ -74,7 +74,7 @@ namespace UnityEngine
                 if (Live(b) && b.enabled && !b.started)
                 {
                     b.started = true;
-                    if (Call(b, "Start", null) is IEnumerator e) StartCoroutine(b, e);
+                    Call(b, "Start", null);
                 }
             }
             foreach (var b in scripts) if (Live(b) && b.enabled && b.started) Call(b, "Update", null);

@@ -27,7 +27,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return !Dead(o); }
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
         public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-        public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         // Takes effect at the end of the frame that reaches the delay.
@@ -51,7 +50,6 @@ namespace UnityEngine
             copy.name = source.name + "(Clone)";
             foreach (var pair in map) if (pair.Value is Component c) GameObject.RemapFields(c, map);
             copy.Register();
-            foreach (var mb in copy.GetComponentsInChildren<Component>(true)) mb.OnAttach();
             return (T)map[original];
         }
 
@@ -279,7 +277,5 @@ namespace UnityEngine
 
         // Turns about the object's own axes.
         public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
-
-        internal override Component Copy() { throw new InvalidOperationException("a Transform is copied with its GameObject"); }
     }
 }
