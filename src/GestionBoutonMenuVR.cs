@@ -21,7 +21,14 @@ public class GestionBoutonMenuVR : MonoBehaviour {
 	{
 		myComm.setMenuVR(true);
 		
-		Application.LoadLevel(myComm.getGold() ? "Titre" : "GoldScreen");
+		if(myComm.getGold())
+		{
+			Application.LoadLevel("Titre");
+		}
+		else
+		{
+			Application.LoadLevel("GoldScreen");
+		}
 	}
 	
 	 /// <summary>

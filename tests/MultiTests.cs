@@ -39,13 +39,17 @@ public class MultiTests : SceneTest
         Assert.Equal((1, 2, 8, "Jeu05-hiver"), (comm.getReseau(), comm.getClientouserveur(), net.maxConnections, Application.loadedLevelName));
         Assert.True(disco.running && NetworkServer.active);
 
-        net.offlineScene = "MenuMultijoueur";
+        net.offlineScene = "Titre";
         net.StopHost();
-        disco.StopBroadcast();
+        new GameObject("Menage").AddComponent<menage>().laWaitZone = new GameObject("WaitZone");
+        Engine.Frame();
         menu = LanMenu(comm);
+        menu.StartClient();
+        disco = GameObject.Find("GestionNetwork").GetComponent<MyNetManager>();
+        net = GameObject.Find("GestionNetwork").GetComponent<NetworkManager>();
+        Assert.True(disco.running && !NetworkClient.active);
         Announce("Host1");
         Announce("Host2");
-        menu.StartClient();
         Assert.Equal(("127.0.0.1", 1, false), (net.networkAddress, comm.getClientouserveur(), disco.running));
         Assert.True(NetworkClient.active && !NetworkServer.active);
     }
@@ -177,6 +181,8 @@ public class MultiTests : SceneTest
         Engine.Run(2);
         menu.changePage(1);
         Assert.True(menu.BtDroite.gameObject.activeSelf);
+        menu.JoinPartieEnLigne(0);
+        Assert.Equal(("COOP-6", "Join COOP-6\nPlease wait ..."), (menu.NameMatch1.text, menu.TxtFondWait.text));
         menu.changePage(1);
         Assert.Equal(("COOP-11", false), (menu.NameMatch1.text, menu.BtDroite.gameObject.activeSelf));
     }

@@ -217,8 +217,8 @@ public partial class GestionBoutonMultiOnline : MonoBehaviour
 		//1 pour client, 2 pour serveur
 		myComm.setClientouserveur (1);
 		
-		// i is an absolute index into manager.matches, not a slot on the current page.
-		MatchInfoSnapshot match = manager.matches[i];
+		// i is the slot on the current page, read as the list shows it.
+		MatchInfoSnapshot match = manager.matches[((pageListe-1)*matchParPage)+i];
 		manager.matchName = match.name;
 		// The first character is the map digit, so it is cut from the name shown.
 		TxtFondWait.text = "Join " + match.name.Substring(1) + "\nPlease wait ...";

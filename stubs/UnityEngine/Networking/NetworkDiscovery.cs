@@ -1,6 +1,7 @@
 // Stand-in for UNet's NetworkDiscovery (LAN broadcast), in one process: StartAsServer announces this
 // host; StartAsClient hears every host announcing in the process and calls OnReceivedBroadcast with
-// an address of this machine in UNet's form. No packet leaves the machine.
+// an address of this machine in UNet's form. A destroyed discovery is neither heard nor hears.
+// No packet leaves the machine.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -51,7 +52,7 @@ namespace UnityEngine.Networking
 
         void Hear(NetworkDiscovery host)
         {
-            if (running && listening.Contains(this) && !destroyed) OnReceivedBroadcast("::ffff:127.0.0.1", host.broadcastData);
+            if (running && listening.Contains(this) && !destroyed && !host.destroyed) OnReceivedBroadcast("::ffff:127.0.0.1", host.broadcastData);
         }
 
         internal static void Clear()
