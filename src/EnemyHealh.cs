@@ -43,7 +43,6 @@ public class EnemyHealh : NetworkBehaviour {
 		}
 	}
 
-	[Command]
 	void CmdBoum()
 	{
 		// Create the explosion from the Boum Prefab

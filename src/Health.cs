@@ -129,7 +129,6 @@ public class Health : NetworkBehaviour
 		}
 	}
 
-	[Command]
 	void CmdBoum(){
 		// Ajouter une explosion à la position du joueur
 		BoumSpawn = transform;

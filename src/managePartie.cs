@@ -79,6 +79,7 @@ public class managePartie : NetworkBehaviour
     private int reseauJeu;
     [SyncVar]
     private bool partieFinie;
+    private bool finLancee;
     private int numWave;
     /// <summary>
     /// Number of enemies spawned for the current wave, used as the denominator in the status text.
@@ -162,8 +163,9 @@ public class managePartie : NetworkBehaviour
         miseAjouerTexte();
         ZoneAffiche.text = TextAffiche;
         InfoBulleObj.text = InfoBulleAffiche;
-        if (partieFinie)
+        if (partieFinie && !finLancee)
         {
+            finLancee = true;
             StartCoroutine(waitEtFin());
         }
         // Example: if the timer was last reset at 100 s, at about 160 s enemies are moved and the

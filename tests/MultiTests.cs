@@ -77,7 +77,9 @@ public class MultiTests : SceneTest
                 Assert.Equal(100f, me.GetComponent<Health>().currentHealth);
             }
         }
-        Engine.Run(2.2f);
+        Engine.Run(1.2f);
+        Host.Hit(me, 2, 5);
+        Engine.Run(1f);
         Assert.Equal(("FinPartieVR", 2, 20, 0), (Application.loadedLevelName, comm.getWinner(), comm.getScoreBleu(), comm.getScoreRouge()));
         Engine.Frame();
         var fin = GameObject.Find("FinPartie").GetComponent<GestionFinPartie>();
