@@ -1,7 +1,7 @@
 /*
  * Runs one match on the server and mirrors its state to every client through synchronised fields.
  * Start reads the shared settings from CommunData; the server then sets the mode, spawns weapons
- * and, when reseauJeu is 2, polls the player count. Each frame miseAjouterTexte rebuilds the
+ * and, when reseauJeu is 2, polls the player count. Each frame miseAjouerTexte rebuilds the
  * status text on the server, and Update copies the synced strings into the TextMesh objects on
  * every peer. In mode 1, an empty enemy list revives dead players and runs nextWave; in mode 2,
  * mortJoueur counts kills per colour. Setting partieFinie makes waitEtFin store the scores in
@@ -10,7 +10,6 @@
 using UnityEngine;
 using UnityEngine.Networking;
 using System.Collections;
-using System.Runtime.InteropServices;
 using UnityEngine.UI;
 
 /**
@@ -116,7 +115,7 @@ public class managePartie : NetworkBehaviour
 		// GameObject.Find returns null when the name is missing, so either lookup then throws on
 		// GetComponent.
 		myComm = GameObject.Find ("ManageCommun").GetComponent<CommunData> ();
-        ZoneAffiche = gameObject.transform.GetComponent(typeof(TextMesh)) as TextMesh;
+        ZoneAffiche = GetComponent<TextMesh>();
 		numWave = myComm.getWave ();
 		maxWave = 0;
         
@@ -390,7 +389,7 @@ public class managePartie : NetworkBehaviour
             }
         }
 
-		// Releasing waitNextWave lets miseAjouterTexte see the new count (18 against the saved 0,
+		// Releasing waitNextWave lets miseAjouerTexte see the new count (18 against the saved 0,
 		// for example) and show the new wave's text.
 		setTimerEnnemiKill ();
 		waitNextWave = false;
@@ -523,51 +522,49 @@ public class managePartie : NetworkBehaviour
 	public string NetworkTextAffiche
 	{
 	    get { return TextAffiche; }
-	    [param: In] set { SetSyncVar(value, ref TextAffiche, 1u); }
+	    set { SetSyncVar(value, ref TextAffiche, 1u); }
 	}
 	public string NetworkInfoBulleAffiche
     {
 	    get { return InfoBulleAffiche; }
-	    [param: In] set { SetSyncVar(value, ref InfoBulleAffiche, 2u); }
+	    set { SetSyncVar(value, ref InfoBulleAffiche, 2u); }
 	}
 	public int NetworkmodeJeu
     {
 	    get { return modeJeu; }
-	    [param: In] set { SetSyncVar(value, ref modeJeu, 4u); }
+	    set { SetSyncVar(value, ref modeJeu, 4u); }
 	}
     public bool NetworkpartieFinie
     {
 	    get { return partieFinie; }
-	    [param: In] set { SetSyncVar(value, ref partieFinie, 8u); }
+	    set { SetSyncVar(value, ref partieFinie, 8u); }
 	}
     public int Networkwinner
     {
 	    get { return winner; }
-	    [param: In] set { SetSyncVar(value, ref winner, 16u); }
+	    set { SetSyncVar(value, ref winner, 16u); }
 	}
     public int NetworkscoreRouge
     {
 	    get { return scoreRouge; }
-	    [param: In] set { SetSyncVar(value, ref scoreRouge, 32u); }
+	    set { SetSyncVar(value, ref scoreRouge, 32u); }
 	}
     public int NetworkscoreBleu
     {
 	    get { return scoreBleu; }
-	    [param: In] set { SetSyncVar(value, ref scoreBleu, 64u); }
+	    set { SetSyncVar(value, ref scoreBleu, 64u); }
 	}
     public int NetworkscoreJaune
     {
 	    get { return scoreJaune; }
-	    [param: In] set { SetSyncVar(value, ref scoreJaune, 128u); }
+	    set { SetSyncVar(value, ref scoreJaune, 128u); }
 	}
     public int NetworkscoreVert
     {
 	    get { return scoreVert; }
-	    [param: In] set { SetSyncVar(value, ref scoreVert, 256u); }
+	    set { SetSyncVar(value, ref scoreVert, 256u); }
 	}
 	#endregion
-	private void UNetVersion()
-    {}
 
     public override bool OnSerialize(NetworkWriter writer, bool forceAll)
     {
@@ -697,40 +694,40 @@ public class managePartie : NetworkBehaviour
         }
         // Reads the mask first, then only the values whose bits are set, in the same order they
         // were written.
-        int num = (int) reader.ReadPackedUInt32();
-        if ((num & 1) != 0)
+        int dirtyBits = (int) reader.ReadPackedUInt32();
+        if ((dirtyBits & 1) != 0)
         {
             TextAffiche = reader.ReadString();
         }
-        if ((num & 2) != 0)
+        if ((dirtyBits & 2) != 0)
         {
             InfoBulleAffiche = reader.ReadString();
         }
-        if ((num & 4) != 0)
+        if ((dirtyBits & 4) != 0)
         {
             modeJeu = (int) reader.ReadPackedUInt32();
         }
-        if ((num & 8) != 0)
+        if ((dirtyBits & 8) != 0)
         {
             partieFinie = reader.ReadBoolean();
         }
-        if ((num & 16) != 0)
+        if ((dirtyBits & 16) != 0)
         {
             winner = (int) reader.ReadPackedUInt32();
         }
-        if ((num & 32) != 0)
+        if ((dirtyBits & 32) != 0)
         {
             scoreRouge = (int) reader.ReadPackedUInt32();
         }
-        if ((num & 64) != 0)
+        if ((dirtyBits & 64) != 0)
         {
             scoreBleu = (int) reader.ReadPackedUInt32();
         }
-        if ((num & 128) != 0)
+        if ((dirtyBits & 128) != 0)
         {
             scoreJaune = (int) reader.ReadPackedUInt32();
         }
-        if ((num & 256) != 0)
+        if ((dirtyBits & 256) != 0)
         {
             scoreVert = (int) reader.ReadPackedUInt32();
         }
