@@ -32,7 +32,7 @@ public class ControlSuite : NetworkBehaviour
 	[Command]
 	void CmdFire (int couleur)
 	{
-		var bullet = (GameObject)Instantiate (bulletPrefab, bulletSpawn.position, bulletSpawn.rotation);
+		var bullet = Instantiate (bulletPrefab, bulletSpawn.position, bulletSpawn.rotation);
 		bullet.GetComponent<MouvementBullet> ().setCouleur (couleur);
 		bullet.GetComponent<Rigidbody> ().velocity = bullet.transform.forward * vitesseBullet;
 		NetworkServer.Spawn (bullet);

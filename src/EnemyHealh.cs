@@ -47,7 +47,7 @@ public class EnemyHealh : NetworkBehaviour {
 	{
 		// Create the explosion from the Boum Prefab
 		BoumSpawn = transform;
-		var boum = (GameObject)Instantiate(BoumPrefab, BoumSpawn.position, BoumSpawn.rotation);
+		var boum = Instantiate(BoumPrefab, BoumSpawn.position, BoumSpawn.rotation);
 		NetworkServer.Spawn (boum);
 		Destroy(boum,0.25f);
 	}

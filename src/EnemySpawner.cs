@@ -32,7 +32,7 @@ public class EnemySpawner : NetworkBehaviour {
 			// pour blueVR
 			var spawnRotation = Quaternion.Euler (0.0f, Random.Range (0, 180), 0.0f);
 
-			var enemy = (GameObject)Instantiate (enemyPrefab, spawnPosition, spawnRotation);
+			var enemy = Instantiate (enemyPrefab, spawnPosition, spawnRotation);
 			NetworkServer.Spawn (enemy);
 		}
 	}

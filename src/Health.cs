@@ -132,7 +132,7 @@ public class Health : NetworkBehaviour
 	void CmdBoum(){
 		// Ajouter une explosion à la position du joueur
 		BoumSpawn = transform;
-		var tireBoum = (GameObject)Instantiate(
+		var tireBoum = Instantiate(
 			BoumPrefab,
 			BoumSpawn.position,
 			BoumSpawn.rotation);
