@@ -60,16 +60,16 @@ public class GestionCouleur : NetworkBehaviour
 			//get list all object
 			listeObjet = GetComponentsInChildren<Renderer>(true);
 			//boucle avec test du nom de l'objet
-			foreach(Renderer go in listeObjet)
+			foreach(Renderer ren in listeObjet)
 			{
-				if(go.name =="BrasGauche" || go.name == "BrasDroit"|| go.name =="Corps")
+				if(ren.name =="BrasGauche" || ren.name == "BrasDroit"|| ren.name =="Corps")
 				{
 					// Colour 1 red, 2 blue, 3 yellow, 4 green; any other value leaves the
 					// materials unchanged.
-					if(couleurJoueur==1){go.material=Mrouge;}
-					if(couleurJoueur==2){go.material=Mbleu;}
-					if(couleurJoueur==3){go.material=Mjaune;}
-					if(couleurJoueur==4){go.material=Mvert;}
+					if(couleurJoueur==1){ren.material=Mrouge;}
+					if(couleurJoueur==2){ren.material=Mbleu;}
+					if(couleurJoueur==3){ren.material=Mjaune;}
+					if(couleurJoueur==4){ren.material=Mvert;}
 				}
 			}
 		}

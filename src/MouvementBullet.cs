@@ -101,12 +101,12 @@ public class MouvementBullet : NetworkBehaviour {
 			}
 				
 			// Si la balle touche un ennemi
-			var health2 = hit.GetComponent<EnemyHealh> ();
-			if (health2 != null) {
+			var enemyHealth = hit.GetComponent<EnemyHealh> ();
+			if (enemyHealth != null) {
 				// two appel sont utilisé , 
 				// vérifier valeur pour lui donner certains points de plus ou plus d'action
 				GameObject.Find("Panneau").GetComponent<managePartie>().setTimerEnnemiKill();
-				health2.TakeDamage (degatbullet,couleurbullet);
+				enemyHealth.TakeDamage (degatbullet,couleurbullet);
 
 			}   // on sait que c'est un couleur qui le touche pour le rouge = 0 pour l'ennemi	
 			// mais donc pas checker pour le rouge doublement exeception fait vu que rouge meme si viseur rouge ( peut toujours toucher ) 
